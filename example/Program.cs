@@ -2,10 +2,8 @@
 // and what came back, read from the objects.
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using static Setup;
 
-static int Scene() => SceneManager.GetActiveScene().buildIndex;
 static string State(Object o) => o == null ? "destroyed" : "present";
 static void Say(Component script, string line) => System.Console.WriteLine($"{script.GetType().Name}: {line}");
 

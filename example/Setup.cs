@@ -16,6 +16,8 @@ public static class Setup
         Time.deltaTime = deltaTime;
     }
 
+    public static int Scene() => SceneManager.GetActiveScene().buildIndex;
+
     public static T Make<T>(string name) where T : Component, new() => new GameObject(name).AddComponent<T>();
 
     public static void Frames(Component script, int count)

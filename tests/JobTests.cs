@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 using static Setup;
 
@@ -10,8 +9,6 @@ using static Setup;
 
 public class JobTests
 {
-    static int Scene() => SceneManager.GetActiveScene().buildIndex;
-
     static void Hold(KeyCode key, bool down, Component script)
     {
         Input.SetKey(key, down);
