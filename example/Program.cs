@@ -34,7 +34,7 @@ Begin(0.5f);
 var player = LevelPlayer();
 Input.SetAxis("Horizontal", 1);
 Frames(player, 1);
-Say(player, $"Horizontal 1, 1 frame -> position {player.transform.position}; Start: ps playing {player.ps.isPlaying}, gameshield, gamespear active {player.gameshield.activeSelf}, {player.gamespear.activeSelf}");
+Say(player, $"Horizontal 1, 1 frame of 0.5 s -> position {player.transform.position}; Start: ps playing {player.ps.isPlaying}, gameshield, gamespear active {player.gameshield.activeSelf}, {player.gamespear.activeSelf}");
 Input.ResetInputAxes();
 Input.SetKey(KeyCode.Space, true);
 Input.SetKey(KeyCode.B, true);
@@ -75,7 +75,9 @@ Say(player2D, $"contact shield, then wall -> shield {State(player2D.shield)}, wa
 
 var attacker = Attacker(true);
 Frames(attacker, 1);
-Say(attacker, $"1 frame -> Animator played (state, layer, time) {attacker.GetComponent<Animator>().played}");
+var played = attacker.GetComponent<Animator>().played;
+Frames(attacker, 1);
+Say(attacker, $"1 frame -> Animator played (state, layer, time) {played}; next frame, script enabled {attacker.enabled}");
 Frames(Attacker(false), 1);
 Say(attacker, "no Animator, 1 frame -> nothing happens");
 

@@ -48,7 +48,7 @@ public class NewBehaviourScript : MonoBehaviour {
         // gives a velocity of (-8, 0, 0).
         velocity = new Vector3(-h * speed, 0, -v * speed);
 
-        rg.MovePosition(rg.position + velocity * Time.fixedDeltaTime);
+        rg.MovePosition(rg.position + velocity * Time.deltaTime);
 
         
         if (Input.GetKey(KeyCode.Space))

@@ -34,8 +34,8 @@ public class NewBehaviourScript1 : MonoBehaviour {
         }
         if (Input.GetKey(KeyCode.UpArrow))
         {
-            // Up moves 0.6 units per frame, not per second, so the rise depends on frame rate.
-            transform.position += transform.up * 0.6f;
+            // Up moves at speed units per second, as left and right do.
+            transform.position += transform.up * speed * Time.deltaTime;
         }
 	}
     private void OnCollisionEnter2D(Collision2D coll)

@@ -10,12 +10,12 @@ public class attacjer : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // This runs every frame, so the animation restarts at the 25% point each frame instead of
-        // playing on.
+        // This plays once, on the first frame, and then turns the script off so the animation plays on.
         if (null != anim)
         {
             // Play the animation on layer 0 (base layer) starting from 25% (0.25f) where 0=0% (start) and 1=100% (end)
             anim.Play(string.Empty, 0, 0.25f);
+            enabled = false;
         }
     }
 }

@@ -39,7 +39,7 @@ public class walk : MonoBehaviour {
         // example, v = 1 gives (12, 0, 0).
         velocity = new Vector3(v * speed, 0, -h * speed);
 
-        rg.MovePosition(rg.position + velocity * Time.fixedDeltaTime);
+        rg.MovePosition(rg.position + velocity * Time.deltaTime);
 
         
         if (Input.GetKey(KeyCode.Space))

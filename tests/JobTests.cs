@@ -54,10 +54,10 @@ public class JobTests
         Input.SetAxis("Horizontal", 1);
         Input.SetAxis("Vertical", 1);
         Frames(player, 1);
-        Assert.Equal("(-0.16, 0.00, -0.16)", player.transform.position.ToString());
+        Assert.Equal("(-4.00, 0.00, -4.00)", player.transform.position.ToString());
         Input.ResetInputAxes();
         Hold(KeyCode.Space, true, player);
-        Assert.Equal("(-0.16, 5.00, -0.16)", player.transform.position.ToString());
+        Assert.Equal("(-4.00, 5.00, -4.00)", player.transform.position.ToString());
         Hold(KeyCode.B, true, player);
         Assert.True(player.ps.isPlaying);
         Hold(KeyCode.B, false, player);
@@ -108,7 +108,7 @@ public class JobTests
         Input.ResetInputAxes();
         Hold(KeyCode.LeftArrow, true, player);
         Hold(KeyCode.UpArrow, true, player);
-        Assert.Equal("(-2.00, 0.60, 0.00)", player.transform.position.ToString());
+        Assert.Equal("(-2.00, 2.00, 0.00)", player.transform.position.ToString());
         Contact(player, "OnCollisionEnter2D", player.wall);
         Assert.False(player.wall == null);
         Contact(player, "OnCollisionEnter2D", player.shield);
@@ -117,12 +117,16 @@ public class JobTests
     }
 
     [Fact]
-    public void AttackerPlaysFromQuarterAndNeedsNoAnimator()
+    public void AttackerPlaysFromQuarterOnceAndNeedsNoAnimator()
     {
         Begin(0.02f);
         var attacker = Attacker(true);
+        var animator = attacker.GetComponent<Animator>();
         Frames(attacker, 1);
-        Assert.Equal((string.Empty, 0, 0.25f), attacker.GetComponent<Animator>().played);
+        Assert.Equal((string.Empty, 0, 0.25f), animator.played);
+        animator.played = null;
+        Frames(attacker, 1);
+        Assert.Null(animator.played);
         Frames(Attacker(false), 1);
     }
 
@@ -207,7 +211,7 @@ public class JobTests
         Frames(walker, 1);
         Input.SetAxis("Horizontal", 0);
         Hold(KeyCode.Space, true, walker);
-        Assert.Equal("(0.24, 10.00, -0.24)", walker.transform.position.ToString());
+        Assert.Equal("(6.00, 10.00, -6.00)", walker.transform.position.ToString());
         Assert.False(animator.enabled);
     }
 

@@ -154,7 +154,7 @@ namespace UnityEngine
         public bool GetBool(string name) => bools.GetValueOrDefault(name);
 
         // What Play was last asked, for a host to read.
-        public (string state, int layer, float normalizedTime)? played { get; private set; }
+        public (string state, int layer, float normalizedTime)? played { get; set; }
         public void Play(string stateName, int layer, float normalizedTime) => played = (stateName, layer, normalizedTime);
     }
 
@@ -190,14 +190,14 @@ namespace UnityEngine
         internal static void EndFrame() => heldBefore = new(held);
     }
 
-    // The host runs frames: Start once before a script's first Update, then Update, then the frame ends.
+    // The host runs frames for enabled scripts: Start once before a script's first Update, then Update, then the frame ends.
     public static class Frame
     {
         static readonly HashSet<MonoBehaviour> started = new();
 
         public static void Run(params GameObject[] objects)
         {
-            var scripts = objects.SelectMany(g => g.components).OfType<MonoBehaviour>().Where(s => s != null).ToList();
+            var scripts = objects.SelectMany(g => g.components).OfType<MonoBehaviour>().Where(s => s != null && s.enabled).ToList();
             foreach (var s in scripts) if (started.Add(s)) s.Call("Start", null);
             foreach (var s in scripts) s.Call("Update", null);
             Input.EndFrame();
