@@ -153,7 +153,7 @@ namespace UnityEngine
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.GetValueOrDefault(name);
 
-        // What Play was last asked, for a host to read.
+        // What Play was last asked, for a host to read or clear.
         public (string state, int layer, float normalizedTime)? played { get; set; }
         public void Play(string stateName, int layer, float normalizedTime) => played = (stateName, layer, normalizedTime);
     }
