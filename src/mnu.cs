@@ -11,10 +11,8 @@ public class mnu : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        Button btn = playbutton.GetComponent<Button>();
-        Button btn1 = playbutton.GetComponent<Button>();
         // The listener is registered once, in Start.
-        btn.onClick.AddListener(TaskOnClick);
+        playbutton.onClick.AddListener(TaskOnClick);
 
 	}
     void TaskOnClick()
