@@ -39,8 +39,7 @@ public class NewBehaviourScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        Text text = this.txt.GetComponent<Text>();
-        text.text = honeybar.ToString();
+        txt.text = honeybar.ToString();
         h = Input.GetAxis("Horizontal");
         v = Input.GetAxis("Vertical");
 
