@@ -72,8 +72,8 @@ public class NewBehaviourScript : MonoBehaviour {
         {
             // One copy of rigidB is spawned each frame that LeftControl is held, moving forward at
             // 1 unit per second.
-            Rigidbody rigidc = Instantiate(rigidB, transform.position, transform.rotation) as Rigidbody;
-            rigidc.velocity = transform.forward * 1;
+            Rigidbody spearCopy = Instantiate(rigidB, transform.position, transform.rotation);
+            spearCopy.velocity = transform.forward * 1;
         }
 
     }
