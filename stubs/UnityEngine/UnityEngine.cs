@@ -207,7 +207,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
     }
 
     public static class Debug
